@@ -28,6 +28,7 @@ public class FireButton : MonoBehaviour {
 		if (TankController.FireTime < 0) {
 			Instantiate(TankController.Bullet, TankController.Muzzle.position, TankController.gameObject.transform.rotation);
 			TankController.FireTime = 5;
+			TankController.ReadyToFire.color = Color.red;
 			}
 
 	}
