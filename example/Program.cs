@@ -38,7 +38,7 @@ public static class Game {
 		var o = Prefab (name, name.ToLower (), size, 20);
 		o.GetComponent<SpriteRenderer> ().sprite = new Sprite { name = name };
 		var killer = o.AddComponent<ObjectKiller> ();
-		killer.DeadTexture = new Sprite { name = name + " wreck" };
+		killer.DeadTexture = new Sprite { name = name + "Wreck" };
 		killer.ObjTag = "Untagged";
 		return o;
 	}
@@ -135,7 +135,7 @@ public static class Game {
 		var score = Engine.Find ("ScoreManager").GetComponent<ScoreManager> ();
 		var (p, r) = (tank.transform.position, tank.transform.rotation);
 		var seen = Engine.objects.Where (o => o.transform.parent == null && o.activeInHierarchy)
-			.Select (o => o.name.Replace ("(Clone)", "") + (o.GetComponent<Collider2D> () == null ? "" : $"@{o.transform.position.y:0.0}"));
+			.Select (o => (o.GetComponent<SpriteRenderer> ().sprite?.name ?? o.name.Replace ("(Clone)", "")) + (o.GetComponent<Collider2D> () == null ? "" : $"@{o.transform.position.y:0.0}"));
 		return $"{frames * Time.step:0.00}s tank ({p.x:0.00}, {p.y:0.00}) heading {Math.Atan2 (r.z, r.w) * 360 / Math.PI:0} speed {tank.ForwardSpeed:0.00} health {tank.Health:0}"
 			+ $" | fire {tank.ReadyToFire.color.name} | drew {string.Join (", ", GUI.drawn.Select (d => d.what + " " + d.rect.width))}"
 			+ $" | {score.DText.text} {score.BestText.text} | {string.Join (" ", seen)}";
