@@ -108,7 +108,6 @@ public static class Game {
 		var target = Engine.Find (words[1]);
 		var mouse = words[0] is "click" or "drag";
 		float seconds = Time.step, axis = 0;
-		if (mouse && words[1] != "" && target == null) return "no object named " + words[1];
 		var known = words[0] switch {
 			"click" or "key" => true,
 			"wait" => float.TryParse (words[1], out seconds),
@@ -133,10 +132,10 @@ public static class Game {
 	public static string Status () {
 		var tank = Engine.Find ("Tank").GetComponent<TankController> ();
 		var score = Engine.Find ("ScoreManager").GetComponent<ScoreManager> ();
-		var (p, r) = (tank.transform.position, tank.transform.rotation);
+		var p = tank.transform.position;
 		var seen = Engine.objects.Where (o => o.transform.parent == null && o.activeInHierarchy)
 			.Select (o => (o.GetComponent<SpriteRenderer> ().sprite?.name ?? o.name.Replace ("(Clone)", "")) + (o.GetComponent<Collider2D> () == null ? "" : $"@{o.transform.position.y:0.0}"));
-		return $"{frames * Time.step:0.00}s tank ({p.x:0.00}, {p.y:0.00}) heading {Math.Atan2 (r.z, r.w) * 360 / Math.PI:0} speed {tank.ForwardSpeed:0.00} health {tank.Health:0}"
+		return $"{frames * Time.step:0.00}s tank ({p.x:0.00}, {p.y:0.00}, {p.z:0}) heading {Mathf.DeltaAngle (0, tank.transform.eulerAngles.z):0} speed {tank.ForwardSpeed:0.00} health {tank.Health:0}"
 			+ $" | fire {tank.ReadyToFire.color.name} | drew {string.Join (", ", GUI.drawn.Select (d => d.what + " " + d.rect.width))}"
 			+ $" | {score.DText.text} {score.BestText.text} | {string.Join (" ", seen)}";
 	}

@@ -14,7 +14,7 @@ public class BackgroundChanger : MonoBehaviour {
 
 	void Awake () {
 	
-		BackgroundID = Random.Range (1,4);
+		BackgroundID = Random.Range (1,5);
 
 	}
 

@@ -53,12 +53,12 @@ public class TankController : MonoBehaviour {
 			gameObject.transform.Rotate (new Vector3 (0, 0, -TurnSpeed)*Time.deltaTime);
 		}
 
-		if (gameObject.transform.rotation.z < -45) {
+		if (Mathf.DeltaAngle (0, gameObject.transform.eulerAngles.z) < -45) {
 			
 						gameObject.transform.Translate (new Vector3 (0, 0, 100));
 				}
 	
-		if (gameObject.transform.rotation.z > 45) {
+		if (Mathf.DeltaAngle (0, gameObject.transform.eulerAngles.z) > 45) {
 
 			gameObject.transform.Translate (new Vector3 (0, 0, -100));
 		}

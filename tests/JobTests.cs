@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -9,7 +8,7 @@ public class JobTests {
 	static TankController Tank => Engine.Find ("Tank").GetComponent<TankController> ();
 	static Spawner Spawner => Engine.Find ("Spawner").GetComponent<Spawner> ();
 	static ScoreManager Score => Engine.Find ("ScoreManager").GetComponent<ScoreManager> ();
-	static double Heading => Math.Atan2 (Tank.transform.rotation.z, Tank.transform.rotation.w) * 360 / Math.PI;
+	static float Heading => Mathf.DeltaAngle (0, Tank.transform.eulerAngles.z);
 
 	public JobTests () {
 		Game.Start ();
@@ -40,6 +39,10 @@ public class JobTests {
 		Assert.Equal (Tank.ForwardSpeed * -5.5, Heading, 0.1);
 		Game.Run ("steer 1 1");
 		Assert.Equal (0, Heading, 0.1);
+		Game.Run ("steer -1 5");
+		Assert.True (Tank.transform.position.z < 0);
+		Game.Run ("steer 1 15");
+		Assert.True (Tank.transform.position.z > 0);
 	}
 
 	[Fact]

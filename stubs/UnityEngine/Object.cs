@@ -89,6 +89,8 @@ public class Transform : Component {
 		set => angle += (float)(Math.Atan2 (value.z, value.w) * 360 / Math.PI) - Angle;
 	}
 
+	public Vector3 eulerAngles => new (0, 0, (Angle % 360 + 360) % 360);
+
 	public void Translate (Vector3 translation) => position += Turn (translation, Angle);
 
 	public void Rotate (Vector3 eulers) => angle += eulers.z;

@@ -46,6 +46,10 @@ public class Collider2D : Component {
 	public Vector3 size;
 }
 
+public static class Mathf {
+	public static float DeltaAngle (float current, float target) => ((target - current) % 360 + 540) % 360 - 180;
+}
+
 public static class Screen {
 	public static int width = 800;
 }
